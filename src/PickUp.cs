@@ -128,9 +128,9 @@ public class PickUp : MonoBehaviour {
 
         GameObject Player;
 
-        // Only the DarkFox and Guard prefabs are spawned here, at the old player's pose.
+        // The restored character's prefab or the Guard's is spawned here, at the old player's pose.
         if (Cloth.name == "PlayerCloth")
-            Player = Instantiate(Player_DarkFox, OldPlayer.transform.position, OldPlayer.transform.rotation) as GameObject;
+            Player = Instantiate(PlayerPrefs.GetString("Player") == "BraveLion" ? Player_BraveLion : Player_DarkFox, OldPlayer.transform.position, OldPlayer.transform.rotation) as GameObject;
         else
             Player = Instantiate(Player_Guard, OldPlayer.transform.position, OldPlayer.transform.rotation) as GameObject;
 

@@ -18,6 +18,7 @@ public class PlayerSelection : MonoBehaviour {
         PlayButton.SetActive(true);
         // Stored under "Game", which PlayerImage reads.
         PlayerPrefs.SetInt("Game", player);
+        PlayerPrefs.SetString("SelectPlayer", player == 1 ? "DarkFox" : "BraveLion");
     }
 
     public void Back() {

@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Darkens the screen on BeginFade(1) and clears it on BeginFade(-1).
+/// </summary>
+public class Fading : MonoBehaviour {
+
+    public float fadeSpeed = 0.8f;
+
+    /// <summary>
+    /// Fades the object's Image on unscaled time and returns the seconds the fade takes.
+    /// </summary>
+    public float BeginFade(int direction) {
+        GetComponent<Image>().CrossFadeAlpha(direction == 1 ? 1f : 0f, fadeSpeed, true);
+        return fadeSpeed;
+    }
+}
