@@ -54,9 +54,9 @@ public static class Host
             else if (command != null)
                 Console.WriteLine("unknown command: " + line.Trim());
         }
-        catch (ArgumentException e)
+        catch (Exception e)
         {
-            Console.WriteLine(e.Message);
+            Console.WriteLine((e.InnerException ?? e).Message);
         }
     }
 

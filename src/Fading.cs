@@ -6,13 +6,13 @@ using UnityEngine.UI;
 /// </summary>
 public class Fading : MonoBehaviour {
 
-    public float fadeSpeed = 0.8f;
+    public float fadeDuration = 0.8f;
 
     /// <summary>
     /// Fades the object's Image on unscaled time and returns the seconds the fade takes.
     /// </summary>
     public float BeginFade(int direction) {
-        GetComponent<Image>().CrossFadeAlpha(direction == 1 ? 1f : 0f, fadeSpeed, true);
-        return fadeSpeed;
+        GetComponent<Image>().CrossFadeAlpha(direction == 1 ? 1f : 0f, fadeDuration, true);
+        return fadeDuration;
     }
 }

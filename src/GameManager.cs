@@ -10,7 +10,7 @@ public class GameManager : MonoBehaviour {
     public bool keyPicked;
     public bool crownPicked;
     public bool disguised;
-    bool levelEnded;
+    bool caught;
     int level;
 
     void Start() {
@@ -36,18 +36,15 @@ public class GameManager : MonoBehaviour {
     }
 
     public void AlarmOn() {
-        if (!levelEnded) {
-            levelEnded = true;
-            GameObject.Find("SceneManager").GetComponent<ManageScene>().gameOver();
-        }
+        caught = true;
+        GameObject.Find("SceneManager").GetComponent<ManageScene>().gameOver();
     }
 
     /// <summary>
-    /// The level's end: won only with the level's key and crown in hand, and only once.
+    /// The level's end: won only with the level's key and crown in hand, and not once it is lost.
     /// </summary>
     public void CubeCollider() {
-        if (!levelEnded && keyPicked && crownPicked) {
-            levelEnded = true;
+        if (!caught && keyPicked && crownPicked) {
             PlayerPrefs.SetInt("UnlockLevel" + (level + 1), 1);
             GameObject.Find("SceneManager").GetComponent<ManageScene>().gameWin();
         }
