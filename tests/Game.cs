@@ -20,7 +20,7 @@ public abstract class Game
 
     protected string Output => output.ToString();
 
-    // A level, entered from level selection after the character was picked.
+    // The game started on a scene, the character picked before as level selection leaves it.
     protected static void Start(string scene, string character = "DarkFox")
     {
         Host.Start(scene);
@@ -44,7 +44,7 @@ public abstract class Game
 
     protected static string TextOf(string name) => GameObject.Find(name).GetComponent<Text>().text;
 
-    protected static Vector3 PositionOf(string name) => (GameObject.Find(name) ?? GameObject.FindGameObjectWithTag(name)).transform.position;
+    protected static Vector3 PositionOf(string name) => GameObject.Find(name).transform.position;
 
     protected static void TakeKeyAndCrown() =>
         Type("move Player Key", "wait 0.1", "click EquipRight", "wait 0.1", "move Player Crown", "wait 0.1", "click EquipRight", "wait 0.1");
