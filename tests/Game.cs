@@ -46,6 +46,9 @@ public abstract class Game
 
     protected static Vector3 PositionOf(string name) => GameObject.Find(name).transform.position;
 
+    protected static void ToLevelSelection(string character) =>
+        Type("wait 12", "click Play", "wait 4", "click " + character, "click Play", "wait 2");
+
     protected static void TakeKeyAndCrown() =>
         Type("move Player Key", "wait 0.1", "click EquipRight", "wait 0.1", "move Player Crown", "wait 0.1", "click EquipRight", "wait 0.1");
 

@@ -85,7 +85,7 @@ public class JobTests : Game
     public void UnlockedLevelIsPlayed()
     {
         Start("Menu");
-        Type("wait 12", "click Play", "wait 4", "click DarkFox", "click Play", "wait 2");
+        ToLevelSelection("DarkFox");
         Assert.True(GameObject.Find("Level1").GetComponent<Button>().interactable);
         Assert.False(GameObject.Find("Level2").GetComponent<Button>().interactable);
         Type("click Level1");

@@ -11,7 +11,8 @@ public class RuleTests : Game
     public void LockedLevelShowsTheLockedTextAndNoPlay()
     {
         Start("Menu");
-        Type("wait 12", "click Play", "wait 4", "click DarkFox", "click Play", "wait 2", "send LevelSelection touch 2");
+        ToLevelSelection("DarkFox");
+        Type("send LevelSelection touch 2");
         Assert.True(Shown("Locked") && !Shown("Play"));
     }
 
@@ -20,7 +21,7 @@ public class RuleTests : Game
     {
         Start("Menu");
         PlayerPrefs.SetInt("UnlockLevel7", 1);
-        Type("wait 12", "click Play", "wait 4", "click BraveLion", "click Play", "wait 2");
+        ToLevelSelection("BraveLion");
         Assert.True(GameObject.Find("Level2").GetComponent<Button>().interactable);
         Assert.False(GameObject.Find("Level3").GetComponent<Button>().interactable);
         Type("click Level2", "click Play", "wait 0.1");
