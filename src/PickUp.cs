@@ -49,7 +49,7 @@ public class PickUp : MonoBehaviour {
             Key = null;
             PickUpButton.enabled = false;
         }
-        if (C.gameObject.Equals(Cloth))
+        if (C.gameObject.Equals(Cloth) && !canChangeCloth)
             Cloth = null;
         if (C.gameObject.Equals(Crown))
             Crown = null;

@@ -200,6 +200,9 @@ public class JobTests : Game
         Type("move Player PlayerCloth", "wait 0.1", "click EquipRight", "wait 4");
         Assert.Equal("Player_BraveLion(Clone)", GameObject.FindGameObjectWithTag("Player").name);
         Assert.Equal("BraveLion", PlayerPrefs.GetString("Player"));
+        Type("move Player CLOTH", "wait 0.1", "click EquipRight", "wait 0.5", "move Player 30 0 30", "wait 4");
+        Assert.Equal("Player_Guard(Clone)", GameObject.FindGameObjectWithTag("Player").name);
+        Assert.Equal(0f, GameObject.Find("Fade").GetComponent<Image>().alpha);
     }
 
     [Fact]
