@@ -30,9 +30,9 @@ public class PickUp : MonoBehaviour {
             Key = C.gameObject;
             PickUpButton.enabled = true;
         }
-        if (C.gameObject.name == "CLOTH")
+        if (C.gameObject.name == "CLOTH" && !canChangeCloth)
             Cloth = C.gameObject;
-        if (C.gameObject.name == "PlayerCloth")
+        if (C.gameObject.name == "PlayerCloth" && !canChangeCloth)
             Cloth = C.gameObject;
         if (C.gameObject.name == "Crown")
             Crown = C.gameObject;

@@ -197,12 +197,12 @@ public class JobTests : Game
         Assert.Equal("Guard", PlayerPrefs.GetString("Player"));
         Assert.True(Shown("DeadBody_BraveLion(Clone)") && !Shown("Guard") && !Shown("Player"));
         Assert.Same(player.transform, GameObject.Find("MainCamera").GetComponent<v3rdPersonCamera>().target);
+        Type("move Player CLOTH", "wait 0.1", "click EquipRight", "wait 0.5", "move Player PlayerCloth", "wait 4");
+        Assert.Equal("Player_Guard(Clone)", GameObject.FindGameObjectWithTag("Player").name);
+        Assert.Equal(0f, GameObject.Find("Fade").GetComponent<Image>().alpha);
         Type("move Player PlayerCloth", "wait 0.1", "click EquipRight", "wait 4");
         Assert.Equal("Player_BraveLion(Clone)", GameObject.FindGameObjectWithTag("Player").name);
         Assert.Equal("BraveLion", PlayerPrefs.GetString("Player"));
-        Type("move Player CLOTH", "wait 0.1", "click EquipRight", "wait 0.5", "move Player 30 0 30", "wait 4");
-        Assert.Equal("Player_Guard(Clone)", GameObject.FindGameObjectWithTag("Player").name);
-        Assert.Equal(0f, GameObject.Find("Fade").GetComponent<Image>().alpha);
     }
 
     [Fact]
