@@ -14,7 +14,7 @@ public class InstructionText : MonoBehaviour
     public AudioSource typeSound;
     string message;
     Text textComp;
-    int currentInstrucion;
+    int currentInstruction;
     public string[] currentLevelInstructions;
     bool StartCalled;
     GameObject InstructionPlayButton;
@@ -27,10 +27,10 @@ public class InstructionText : MonoBehaviour
         {
             // Past the last line nothing happens, so re-enabling on the final line leaves the old
             // text and the Play button state unchanged.
-            if (currentInstrucion + 1 < currentLevelTotalInstruction())
+            if (currentInstruction + 1 < currentLevelTotalInstruction())
             {
-                currentInstrucion = currentInstrucion + 1;
-                this.gameObject.GetComponent<Text>().text = currentLevelInstructions[currentInstrucion];
+                currentInstruction = currentInstruction + 1;
+                this.gameObject.GetComponent<Text>().text = currentLevelInstructions[currentInstruction];
                 typeSound = GetComponent<AudioSource>();
                 textComp = GetComponent<Text>();
                 message = textComp.text;
@@ -53,8 +53,8 @@ public class InstructionText : MonoBehaviour
         // not shaped this way makes int.Parse throw.
         currentLevelInstructions = Instruction(int.Parse(SceneManager.GetActiveScene().name.Substring(5)));
 
-        currentInstrucion = 0;
-        this.gameObject.GetComponent<Text>().text = currentLevelInstructions[currentInstrucion];
+        currentInstruction = 0;
+        this.gameObject.GetComponent<Text>().text = currentLevelInstructions[currentInstruction];
 
         typeSound = GetComponent<AudioSource>();
         textComp = GetComponent<Text>();

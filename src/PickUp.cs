@@ -84,16 +84,16 @@ public class PickUp : MonoBehaviour {
         if (Cloth != null && !canChangeCloth) {
             canChangeCloth = true;
             if (!Cloth.transform.parent) {
-                StartCoroutine(ChangeColthCoroutine(false));
+                StartCoroutine(ChangeClothCoroutine(false));
             } else if (!Cloth.transform.parent.GetComponent<v_AIController>()) {
-                StartCoroutine(ChangeColthCoroutine(true));
+                StartCoroutine(ChangeClothCoroutine(true));
             } else {
                 canChangeCloth = false;
             }
         }
     }
 
-    System.Collections.IEnumerator ChangeColthCoroutine(bool HavingParent) {
+    System.Collections.IEnumerator ChangeClothCoroutine(bool HavingParent) {
         GameObject.Find("Fade").GetComponent<Fading>().BeginFade(1);
         yield return new WaitForSeconds(1f);
 
