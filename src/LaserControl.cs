@@ -12,10 +12,10 @@ public class LaserControl : MonoBehaviour {
     void Start ()
     {
         SecondLaser.SetActive(false);
-        StartCoroutine(Strt());
+        StartCoroutine(StartSecondLaser());
     }
 	
-    IEnumerator Strt ()
+    IEnumerator StartSecondLaser ()
     {
         yield return new WaitForSeconds(7);
         SecondLaser.SetActive(true);

@@ -49,7 +49,7 @@ public class ManageScene : MonoBehaviour {
         Instruction.SetActive(false);
         PauseScreen.SetActive(false);
         // The loading screen stays up for 5 seconds before the fade to the instructions.
-        StartCoroutine(WaitFor2Sec());
+        StartCoroutine(LoadingToInstruction());
     }
 
     public void EnterInTemple() {
@@ -87,7 +87,7 @@ public class ManageScene : MonoBehaviour {
         fadeTime = Fading.GetComponent<Fading>().BeginFade(-1);
     }
 
-    IEnumerator WaitFor2Sec() {
+    IEnumerator LoadingToInstruction() {
         yield return new WaitForSeconds(5f);
         float fadeTime = Fading.GetComponent<Fading>().BeginFade(1);
         yield return new WaitForSeconds(fadeTime);
