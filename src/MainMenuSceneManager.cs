@@ -127,11 +127,10 @@ public class MainMenuSceneManager : MonoBehaviour {
 
     public void BackToPlayerSelection()
     {
-        // Coroutine names here are spelled "Bak…"; StartCoroutine needs the exact name.
-        StartCoroutine("BakToPlayerSelection");
+        StartCoroutine("WaitForBackToPlayerSelection");
     }
 
-    IEnumerator BakToPlayerSelection()
+    IEnumerator WaitForBackToPlayerSelection()
     {
         fadeTime = Fading.GetComponent<Fading>().BeginFade(1);
         yield return new WaitForSeconds(fadeTime);
@@ -143,10 +142,10 @@ public class MainMenuSceneManager : MonoBehaviour {
 
     public void BackToMainMenu()
     {
-        StartCoroutine("BakToMainMenu");
+        StartCoroutine("WaitForBackToMainMenu");
     }
 
-    IEnumerator BakToMainMenu()
+    IEnumerator WaitForBackToMainMenu()
     {
         fadeTime = Fading.GetComponent<Fading>().BeginFade(1);
         yield return new WaitForSeconds(fadeTime);
