@@ -97,18 +97,16 @@ public class PickUp : MonoBehaviour {
         GameObject.Find("Fade").GetComponent<Fading>().BeginFade(1);
         yield return new WaitForSeconds(1f);
 
-        GameObject Enemy;
-
         // The cloth's parent is replaced by a dead body of the current character, and the player
         // becomes a Guard.
         if (HavingParent) {
             Cloth = Cloth.transform.parent.gameObject;
             if (PlayerPrefs.GetString("Player") == "DarkFox") //Instantiate Dead Player character
-                Enemy = Instantiate(DeadBody_DarkFox, Cloth.transform.position, Cloth.transform.rotation) as GameObject;
+                Instantiate(DeadBody_DarkFox, Cloth.transform.position, Cloth.transform.rotation);
             else if (PlayerPrefs.GetString("Player") == "BraveLion")
-                Enemy = Instantiate(DeadBody_BraveLion, Cloth.transform.position, Cloth.transform.rotation) as GameObject;
+                Instantiate(DeadBody_BraveLion, Cloth.transform.position, Cloth.transform.rotation);
             else
-                Enemy = Instantiate(DeadBody_Guard, Cloth.transform.position, Cloth.transform.rotation) as GameObject;
+                Instantiate(DeadBody_Guard, Cloth.transform.position, Cloth.transform.rotation);
 
             PlayerPrefs.SetString("Player", "Guard");
             Destroy(Cloth);
@@ -122,7 +120,7 @@ public class PickUp : MonoBehaviour {
         // Called after "Player" in PlayerPrefs has been updated.
         GameObject.Find("GM").GetComponent<GameManager>().ChangeCloth();
 
-        GameObject OldPlayer = GameObject.FindGameObjectWithTag("Player").gameObject;
+        GameObject OldPlayer = GameObject.FindGameObjectWithTag("Player");
 
 
 
@@ -130,13 +128,13 @@ public class PickUp : MonoBehaviour {
 
         // The restored character's prefab or the Guard's is spawned here, at the old player's pose.
         if (Cloth.name == "PlayerCloth")
-            Player = Instantiate(PlayerPrefs.GetString("Player") == "BraveLion" ? Player_BraveLion : Player_DarkFox, OldPlayer.transform.position, OldPlayer.transform.rotation) as GameObject;
+            Player = Instantiate(PlayerPrefs.GetString("Player") == "BraveLion" ? Player_BraveLion : Player_DarkFox, OldPlayer.transform.position, OldPlayer.transform.rotation);
         else
-            Player = Instantiate(Player_Guard, OldPlayer.transform.position, OldPlayer.transform.rotation) as GameObject;
+            Player = Instantiate(Player_Guard, OldPlayer.transform.position, OldPlayer.transform.rotation);
 
         Cam.target = Player.transform;
 
-        Destroy(Cloth.gameObject);
+        Destroy(Cloth);
         yield return new WaitForSeconds(1f);
 
         // The old player is moved away at once and destroyed 1.1 s later, after the camera has
@@ -166,7 +164,7 @@ public class PickUp : MonoBehaviour {
     void PickUpCrown() {
         if (Crown != null) {
             GameObject.Find("GM").GetComponent<GameManager>().PickUpCrown();
-            Destroy(Crown.gameObject);
+            Destroy(Crown);
             Crown = null;
         }
     }

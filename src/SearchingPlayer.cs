@@ -7,14 +7,14 @@ public class SearchingPlayer : MonoBehaviour {
     RaycastHit hit;
 
     void Awake() {
-        PlayerGO = GameObject.FindGameObjectWithTag("Player").gameObject;
+        PlayerGO = GameObject.FindGameObjectWithTag("Player");
 
     }
 
     void Update() {
         // Finds the player again after a swap destroys the old one.
         if (PlayerGO == null) {
-            PlayerGO = GameObject.FindGameObjectWithTag("Player").gameObject;
+            PlayerGO = GameObject.FindGameObjectWithTag("Player");
         }
 
         // Aims at the player every frame and casts 500 units forward. It alerts only if the first
